@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// One of the two flags is set from outside; once set, the pickup and its arrow are destroyed after
+/// 0.2 seconds.
+/// </summary>
+public class PickUps : MonoBehaviour 
+{
+	public bool isDestroy ;
+	public bool isAmmosDes ;
+
+	public AudioClip pickSound ;
+	public AudioSource audio ; 
+
+	public GameObject arrow ;
+	// Use this for initialization
+	void Start () 
+	{
+		isDestroy = false ;
+		isAmmosDes = false ;
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		// Runs every frame until destruction, so the sound is started again each frame during
+		// those 0.2 seconds.
+		if(isDestroy)
+		{
+			Destroy(gameObject , 0.2f);
+			Destroy(arrow , 0.2f);
+			audio.PlayOneShot(pickSound);
+		}
+		if(isAmmosDes)
+		{
+			Destroy(gameObject , 0.2f);		
+			audio.PlayOneShot(pickSound);
+		}
+	}
+}
