@@ -169,7 +169,7 @@ public class LevelSelection_D : MonoBehaviour {
 			{
                 if(GUI.Button(GL5R, string.Empty, GL5Tex))
 				{
-					StartCoroutine(loadLevel(6));
+					StartCoroutine(loadLevel(7));
 				}
 			}
 			else

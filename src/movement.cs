@@ -39,9 +39,8 @@ public class movement : MonoBehaviour {
 		anim.SetFloat ("Direction",Turn);
 		anim.SetFloat ("Speed",Speed);
 
-		// Footsteps restart at most once per 2.3 seconds, and only while both axes are nonzero at
-		// once.
-		if(Speed !=0 && Turn !=0 && soundCounter>SoundDelay)
+		// Footsteps restart at most once per 2.3 seconds, while either axis is nonzero.
+		if((Speed !=0 || Turn !=0) && soundCounter>SoundDelay)
 		{
 			soundCounter=0.0f;
 			
