@@ -232,8 +232,11 @@ public class JobTests
 			Do("move Player " + at, "frames 50");
 			Assert.Equal(200 - damage, Master.healthR.width, 3);
 			Assert.True(Get<Animator>(name).GetBool(fire));
+			Assert.Equal(name != "enemy3", Get<Animator>(name).GetBool("Chase"));
 			Assert.False(Get<Animator>(name).GetBool("Back"));
 		}
+		Do("move Player -10 0 0", "frames 1");
+		Assert.True(Get<Animator>("enemy3").GetBool("Chase2") && !Get<Animator>("enemy3").GetBool("Fire2"));
 		Do("move Player -20 0 0", "frames 1");
 		Assert.True(Get<Animator>("enemy3").GetBool("Back"));
 
