@@ -570,8 +570,9 @@ namespace UnityEngine
 		{
 			foreach (Event e in events)
 			{
-				e.held = GetBool(e.whileBool) ? e.held + Time.deltaTime : 0;
-				if (GetBool(e.whileBool) && e.held >= e.after)
+				bool on = GetBool(e.whileBool);
+				e.held = on ? e.held + Time.deltaTime : 0;
+				if (on && e.held >= e.after)
 				{
 					gameObject.SendMessage(e.method, e.arg);
 				}
