@@ -59,7 +59,8 @@ public static class Scenes
 	static void NguiMenu()
 	{
 		GameObject g = Obj("MenuNGUI", null, 0, 0, 0);
-		g.AddComponent<AudioSource>();
+		// Its music plays on awake, as MenuNGUI never starts it.
+		g.AddComponent<AudioSource>().Play();
 		g.AddComponent<MenuNGUI>();
 		foreach (string panel in new[] { "Main-Menu", "Panel-Help", "Panel-quit" })
 		{
@@ -76,7 +77,7 @@ public static class Scenes
 	static void Select()
 	{
 		GameObject g = Obj("LevelSelection", null, 0, 0, 0);
-		g.AddComponent<AudioSource>();
+		g.AddComponent<AudioSource>().Play();
 		LevelSelection_D s = g.AddComponent<LevelSelection_D>();
 		s.Loading = Obj("Loading", null, 0, 0, 0);
 		s.Loading.AddComponent<Image>();

@@ -17,6 +17,7 @@ public class RuleTests
 			Complete(scene);
 			Assert.Equal(1, PlayerPrefs.GetInt("L" + (scene - 1)));
 			Click("Select Mission");
+			Do("frames 1");
 			// Once L6 is set, the select screen sends the player on to the main menu.
 			Assert.Equal(scene == 7 ? 0 : 1, Application.loadedLevel);
 		}
