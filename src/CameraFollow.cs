@@ -32,7 +32,7 @@ public class CameraFollow : MonoBehaviour {
 	
 	// Lerp by deltaTime times Smooth eases a fraction of the gap per frame, e.g. 0.016 s * 10
 	// closes about 16% of it, so the pose never snaps.
-	if(aim){
+	if(aim && LookAtPos){
 	transform.position = Vector3.Lerp(transform.position, LookAtPos.position, Time.deltaTime* Smooth );	
 	transform.forward = Vector3.Lerp(transform.forward, LookAtPos.forward, Time.deltaTime* Smooth );
 	

@@ -558,8 +558,8 @@ public class GameMaster : MonoBehaviour {
 			GameObject.Find("CF-FPP").GetComponent<TouchController>().enabled = false;
 			GameObject.FindGameObjectWithTag("Player").GetComponentInChildren<Weapon>().enabled = false;
 			GUI.DrawTexture(BackgroundAllR, BackGroundOfAllText);
-			GUI.Label(OverlabelR, "Game Over", OverLablStyle);
 			GUI.DrawTexture(GameoverBGR, GameOverBGText);
+			GUI.Label(OverlabelR, "Game Over", OverLablStyle);
 			
 			
 			if(GUI.Button(TryAgainR,"Try Again",TryAgainStyle))

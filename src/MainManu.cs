@@ -128,8 +128,7 @@ public class MainManu : MonoBehaviour
 		GUI.DrawTexture(BackGroundR , BackGroundTex);
 
 
-		// While the quit panel is up, music mute is the inverse of the saved flag: music set on is
-		// silenced, music set off plays.
+		// While the quit panel is up, music mute follows the saved flag.
 		if(isEscapeClicked)
 		{
 			if(togAdd)
@@ -138,12 +137,12 @@ public class MainManu : MonoBehaviour
 			}
 			if(PlayerPrefs.GetString("MusicOn")=="True")
 			{
-				GetComponent<AudioSource>().mute = true ;
+				GetComponent<AudioSource>().mute = false ;
 				
 			}
 			if(PlayerPrefs.GetString("MusicOn") =="False")
 			{
-				GetComponent<AudioSource>().mute = false;
+				GetComponent<AudioSource>().mute = true;
 			}
 			// Pauses the game; reloading the level on "No" restarts the scene but does not reset
 			// timeScale to 1.
@@ -160,12 +159,12 @@ public class MainManu : MonoBehaviour
 			{
 				if(PlayerPrefs.GetString("MusicOn")=="True")
 				{
-					GetComponent<AudioSource>().mute = true ;
+					GetComponent<AudioSource>().mute = false ;
 					
 				}
 				if(PlayerPrefs.GetString("MusicOn") =="False")
 				{
-					GetComponent<AudioSource>().mute = false;
+					GetComponent<AudioSource>().mute = true;
 				}
 				Application.LoadLevel(Application.loadedLevel);
 			}

@@ -168,18 +168,18 @@ public class MenuNGUI : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Same inverted mute as the quit panel in MainManu, then returns to the main menu.
+	/// Applies the saved music flag as music() does, then returns to the main menu.
 	/// </summary>
 	public void noQuit()
 	{
 		if(PlayerPrefs.GetString("MusicOn")=="True")
 			{
-				GetComponent<AudioSource>().mute = true ;
+				GetComponent<AudioSource>().mute = false ;
 				
 			}
 			if(PlayerPrefs.GetString("MusicOn") =="False")
 			{
-				GetComponent<AudioSource>().mute = false;
+				GetComponent<AudioSource>().mute = true;
 			}
 		GameObject.Find("Panel-quit").GetComponent<TweenScale>().PlayReverse();
 		GameObject.Find("Panel-Help").GetComponent<TweenScale>().PlayReverse();

@@ -23,18 +23,19 @@ public class PickUps : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		// Runs every frame until destruction, so the sound is started again each frame during
-		// those 0.2 seconds.
+		// Each flag is cleared once acted on, so the sound starts once.
 		if(isDestroy)
 		{
 			Destroy(gameObject , 0.2f);
 			Destroy(arrow , 0.2f);
 			audio.PlayOneShot(pickSound);
+			isDestroy = false ;
 		}
 		if(isAmmosDes)
 		{
 			Destroy(gameObject , 0.2f);		
 			audio.PlayOneShot(pickSound);
+			isAmmosDes = false ;
 		}
 	}
 }

@@ -119,9 +119,9 @@ public class Weapon : MonoBehaviour
 			ammo = ammo+ 20 ;
 			reloadCount = false ;
 		}
-		// The health bar width is used as health; below 30.7 the death animation and sound start,
-		// and repeat every step.
-		if(GameObject.Find("GameMaster").GetComponent<GameMaster>().healthR.width<30.7f)
+		// The health bar width is used as health; below 30.7 the death animation and sound start
+		// once.
+		if(GameObject.Find("GameMaster").GetComponent<GameMaster>().healthR.width<30.7f && !anim.GetBool("Death"))
 		{
 			anim.SetBool("Death" , true);
 			audio.PlayOneShot(deathSounds);

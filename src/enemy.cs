@@ -64,7 +64,7 @@ public class enemy : MonoBehaviour
 		{
 			LookAtPlayer();
 			anim.SetBool("Fire" , true);
-				firing = true;
+				firing = !anim.GetBool("Hit");
 			
 		}
 		else

@@ -46,7 +46,7 @@ public class enemy2 : MonoBehaviour
 			if(Targetdistance<1.0f)
 			{
 				LookAtPlayer();
-				firing = true ;
+				firing = !anim.GetBool("Hit");
 			}
 			else
 			{ 
@@ -59,7 +59,7 @@ public class enemy2 : MonoBehaviour
 			anim.SetBool("Shoot" , true);
 			anim.SetBool("Back" , false);
 			anim.SetBool("Chase" , true);
-			firing = true ;
+			firing = !anim.GetBool("Hit");
 			LookAtPlayer();
 		}
 		if(PlayerDistance<6.0f)

@@ -94,7 +94,7 @@ public class enemy3 : MonoBehaviour {
 		
 		anim.SetBool("Fire2",true);
 			
-			firing=true;
+			firing=!anim.GetBool("Hit");
 		}
 		
 		else

@@ -99,10 +99,10 @@ public class playerhealth : MonoBehaviour {
 		
 		
 		// The GUI matrix maps a 1280x800 layout onto the current screen; on 1920x1200 both ratios
-		// are 0.667.
-		float rx = native_width / Screen.width;
+		// are 1.5.
+		float rx = Screen.width / native_width;
 
-		float ry = native_height / Screen.height;
+		float ry = Screen.height / native_height;
 
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(rx, ry, 1));
 		

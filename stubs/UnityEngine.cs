@@ -504,7 +504,7 @@ namespace UnityEngine
 
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { }
+		public void PlayOneShot(AudioClip clip) { Debug.Log("one shot on " + gameObject.name + (mute ? " muted" : "")); }
 	}
 
 	public class Rigidbody : Component

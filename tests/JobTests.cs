@@ -82,7 +82,7 @@ public class JobTests
 	public void MenuQuit()
 	{
 		Program.Start(false);
-		Do("key Escape");
+		Assert.Contains("  sound MainMenu\n", Do("key Escape"));
 		Assert.True(Shows("Quit..!"));
 		Assert.Equal(0, Time.timeScale);
 		MainManu before = Get<MainManu>("MainMenu");
@@ -146,7 +146,7 @@ public class JobTests
 		Assert.True(shown("Main-Menu") && !shown("Panel-Help"));
 		Do("key Escape");
 		Assert.True(shown("Panel-quit") && !shown("Main-Menu"));
-		Do("send MenuNGUI noQuit");
+		Assert.Contains("  sound MenuNGUI\n", Do("send MenuNGUI noQuit"));
 		Assert.True(shown("Main-Menu") && !shown("Panel-quit"));
 	}
 
@@ -308,6 +308,8 @@ public class JobTests
 		Master.healthR.width = 30;
 		string shown = Do("frames 60");
 		Assert.True(Shows("Game Over"));
+		Assert.True(Engine.drawn.FindIndex(d => d.text == "Game Over") > Engine.drawn.FindIndex(d => d.rect.Equals(Master.GameoverBGR)));
+		Assert.Equal(new[] { "  > one shot on Player" }, shown.Split('\n').Where(l => l.Contains("one shot on Player")));
 		Assert.Contains("Heyzap: interstitial ad shown", shown);
 		Assert.Equal(0, Time.timeScale);
 		Click("Try Again");
