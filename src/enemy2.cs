@@ -81,8 +81,8 @@ public class enemy2 : MonoBehaviour
 	public void RunToTarget()
 	{
 		anim.SetBool("RunToTarget" , true);	
-		Quaternion lookOnTagret = Quaternion.LookRotation(Target1.transform.position - transform.position);
-		transform.rotation = Quaternion.Slerp(transform.rotation , lookOnTagret , Time.deltaTime*RoundSpeed );	
+		Quaternion lookOnTarget = Quaternion.LookRotation(Target1.transform.position - transform.position);
+		transform.rotation = Quaternion.Slerp(transform.rotation , lookOnTarget , Time.deltaTime*RoundSpeed );	
 	}
 	
 	public void LookAtPlayer()

@@ -138,10 +138,10 @@ public class enemy3 : MonoBehaviour {
 	void LookAtPlayer()
 	{
 		
-		Quaternion rottaion = Quaternion.LookRotation (Player.transform.position - transform.position); 
+		Quaternion lookRotation = Quaternion.LookRotation (Player.transform.position - transform.position); 
 		// Rotates a fraction of deltaTime*RoundSpeed toward the player each frame, so turning
 		// eases out instead of snapping.
-		transform.rotation =Quaternion.Slerp(transform.rotation, rottaion,Time.deltaTime*RoundSpeed);
+		transform.rotation =Quaternion.Slerp(transform.rotation, lookRotation,Time.deltaTime*RoundSpeed);
 		
 		
 	}
