@@ -25,13 +25,13 @@ public class Weapon : MonoBehaviour
 		public GameObject GrenadeSpawn ;
 		public float forces ;
 		public GameObject enemy ;
-		private bool reloadCount ;
+		private bool canReload ;
 		public AudioClip deathSounds ;
 		public bool CarIsGot ;
 		
 		void Start () 
 		{
-			reloadCount = true ;
+			canReload = true ;
 			CarIsGot = false ;
 		line = GetComponent<LineRenderer> ();
 		line.SetVertexCount (2);
@@ -110,14 +110,14 @@ public class Weapon : MonoBehaviour
 			line.SetPosition (1 , Crosshair.position);
 		}
 		
-		// Reload only works with empty ammo, and reloadCount allows it only once per scene, adding
+		// Reload only works with empty ammo, and canReload allows it only once per scene, adding
 		// 20 rounds.
-		if(CFInput.GetKey (KeyCode.R) && ammo<1 && reloadCount == true)
+		if(CFInput.GetKey (KeyCode.R) && ammo<1 && canReload == true)
 		{
 			anim.SetBool("Reload" , true);
 			audio.PlayOneShot (RelodSound);	
 			ammo = ammo+ 20 ;
-			reloadCount = false ;
+			canReload = false ;
 		}
 		// The health bar width is used as health; below 30.7 the death animation and sound start
 		// once.
