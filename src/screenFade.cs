@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class screenFade : MonoBehaviour {
-	private float timer =0.0f;
+	private float fadeStep =0.0f;
 	public float PlayerHealth;
 	public GameObject TextLoad;
 	// Use this for initialization
@@ -9,7 +9,7 @@ public class screenFade : MonoBehaviour {
 	{
 		// The lerp factor stays fixed at 0.011, so each frame moves colors 1.1% of the remaining
 		// way toward clear and the fade depends on frame rate.
-		timer=timer+0.011f;
+		fadeStep=fadeStep+0.011f;
 		
 		TextLoad=GameObject.Find("Text");
 		
@@ -19,8 +19,8 @@ public class screenFade : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		GetComponent<UnityEngine.UI.Image> (). color=Color.Lerp(GetComponent<UnityEngine.UI.Image> ().color,Color.clear,timer);
+		GetComponent<UnityEngine.UI.Image> (). color=Color.Lerp(GetComponent<UnityEngine.UI.Image> ().color,Color.clear,fadeStep);
 		
-		TextLoad.GetComponent<UnityEngine.UI.Text>().color=Color.Lerp(TextLoad.GetComponent<UnityEngine.UI.Text>().color,Color.clear,timer);
+		TextLoad.GetComponent<UnityEngine.UI.Text>().color=Color.Lerp(TextLoad.GetComponent<UnityEngine.UI.Text>().color,Color.clear,fadeStep);
 	}
 }
