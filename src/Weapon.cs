@@ -128,8 +128,7 @@ public class Weapon : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// These float-parameter methods look like animation event callbacks; they act only when passed
-	/// 1.
+	/// Animation events; each acts only when passed 1.
 	/// </summary>
 	public void Playerdeath(float dead)
 	{

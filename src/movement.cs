@@ -62,7 +62,7 @@ public class movement : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Meant as an animation event; only a value of exactly 1 clears Jump, any other value leaves
+	/// Animation event; only a value of exactly 1 clears Jump, any other value leaves
 	/// it set.
 	/// </summary>
 	public void JumpFalse(float Jfalse)
